@@ -10,7 +10,7 @@ public class MM_Manager : MonoBehaviour
     {
         // The nextToLevel flag sends the player straight to the level list instead of the main
         // menu. CurrentBike is static, so here it still holds the value from the previous scene.
-        // It is only reloaded from "car" further down.
+        // It is only reloaded from "bike" further down.
         if (PlayerPrefs.GetInt("nextToLevel") == 1)
         {
 
@@ -46,9 +46,8 @@ public class MM_Manager : MonoBehaviour
         // near-zero scale set in levelSelection_btn. Reset it here so that Invoke delays and
         // animations run.
         Time.timeScale = 1f;
-        // The selected vehicle index comes from "car", which PurchasBike also uses as a count of
-        // bought vehicles. With 2 purchases, index 2 is shown.
-        CurrentBike = PlayerPrefs.GetInt("car");
+        // The selected vehicle index comes from "bike", where Next and Previous save it.
+        CurrentBike = PlayerPrefs.GetInt("bike");
         rewardcoins_bool = false;
         inappbool = false;
 
@@ -897,7 +896,7 @@ public class MM_Manager : MonoBehaviour
             bike.SetActive(false);
         }
         Bikes[CurrentBike].SetActive(true);
-        // This saves to "bike", not "car". Start restores the selection from "car".
+        // Start restores the selection from "bike".
         PlayerPrefs.SetInt("bike", CurrentBike);
 
         foreach (GameObject Car in CarNames)
@@ -1173,8 +1172,7 @@ public class MM_Manager : MonoBehaviour
             {
                 PlayerPrefs.SetInt("totalcoins", PlayerPrefs.GetInt("totalcoins") - 100000);
                 PlayerPrefs.SetInt("unlock1", 1);
-                // "car" counts purchases in order, so the gated levels and the saved selection
-                // both depend on it.
+                // "car" counts purchases in order, so the gated levels depend on it.
                 PlayerPrefs.SetInt("car", PlayerPrefs.GetInt("car", 0) + 1);
                 buybutton.SetActive(false);
                 playbutton.SetActive(true);
