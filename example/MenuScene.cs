@@ -91,10 +91,11 @@ public class MenuScene
         string[] words = line.Trim().Split(' ', 2);
         string arg = words.Length > 1 ? words[1] : null;
         MethodInfo method = typeof(MM_Manager).GetMethod(words[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+        GameObject clicked = objects.Find(scene_object => scene_object.name == arg);
         float seconds;
-        if (words[0] == "select" && objects.Exists(scene_object => scene_object.name == arg))
+        if (words[0] == "select" && clicked != null)
         {
-            EventSystem.current.currentSelectedGameObject = objects.Find(scene_object => scene_object.name == arg);
+            EventSystem.current.currentSelectedGameObject = clicked;
         }
         else if (words[0] == "escape")
         {
