@@ -34,7 +34,7 @@ public class MM_Manager : MonoBehaviour
         instance = this;
 
         totalstars.text = PlayerPrefs.GetInt("lives").ToString();
-        Issound = false;
+        Issound = PlayerPrefs.GetInt("Sound") == 2;
         isinapp = false;
         isstarreward = false;
         iscoinsreward = false;
@@ -201,6 +201,13 @@ public class MM_Manager : MonoBehaviour
             {
                 quit_panel.SetActive(false);
                 Mainmenu_panel.SetActive(true);
+                // As the no button does, the banner is hidden; the quit ad, if not yet due, is
+                // cancelled.
+                CancelInvoke("levelquit_Ads");
+                if (PlayerPrefs.GetInt("Removeads") == 0)
+                {
+                    AdsManager.Instance.hideBanner();
+                }
             }
         }
 
@@ -1633,7 +1640,8 @@ public class MM_Manager : MonoBehaviour
 
 
     /// <summary>
-    /// These are static and reset in Start each time the menu loads.
+    /// These are static and reset in Start each time the menu loads; Issound is restored from
+    /// "Sound".
     /// </summary>
     public static bool isinapp, Issound, isstarreward, iscoinsreward;
     public static MM_Manager instance;

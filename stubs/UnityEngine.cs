@@ -99,6 +99,11 @@ namespace UnityEngine
             invokes.Add(new KeyValuePair<float, string>(Time.time + time, methodName));
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            invokes.RemoveAll(invoke => invoke.Value == methodName);
+        }
+
         // The engine's part, once a frame: calls the Invokes that have fallen due, earliest first.
         public void RunDueInvokes()
         {
