@@ -199,15 +199,9 @@ public class MM_Manager : MonoBehaviour
             }
             else if (quit_panel.activeSelf)
             {
-                quit_panel.SetActive(false);
-                Mainmenu_panel.SetActive(true);
-                // As the no button does, the banner is hidden; the quit ad, if not yet due, is
-                // cancelled.
+                // Back works as the no button, and the quit ad, if not yet due, is cancelled.
                 CancelInvoke("levelquit_Ads");
-                if (PlayerPrefs.GetInt("Removeads") == 0)
-                {
-                    AdsManager.Instance.hideBanner();
-                }
+                MM_Buttons("no");
             }
         }
 
