@@ -170,9 +170,9 @@ public class MM_Manager : MonoBehaviour
     {
         // The coin labels are rewritten every frame, so totals changed by purchases or rewards
         // show up without an explicit refresh.
-        coins.text = PlayerPrefs.GetInt("totalcoins") + " $".ToString();
+        coins.text = PlayerPrefs.GetInt("totalcoins") + " $";
 
-        coinsmenu.text = PlayerPrefs.GetInt("totalcoins") + " $".ToString();
+        coinsmenu.text = PlayerPrefs.GetInt("totalcoins") + " $";
 
 
         // Sound uses 2 for muted and 3 for unmuted. A value of 3 passes both checks, so the second
