@@ -30,7 +30,7 @@ public class MM_Manager : MonoBehaviour
         }
 
 
-        // This is set after the early-return block above. Nothing in that block reads instance.
+        // This is set after the nextToLevel block above. Nothing in that block reads instance.
         instance = this;
 
         totalstars.text = PlayerPrefs.GetInt("lives").ToString();
